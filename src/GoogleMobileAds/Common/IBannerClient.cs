@@ -1,0 +1,33 @@
+using System;
+
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Common
+{
+  /// <summary>
+  /// Only the failure event has its own argument type. The others pass plain EventArgs with no
+  /// payload.
+  /// </summary>
+  internal interface IBannerClient
+  {
+    event EventHandler<EventArgs> OnAdLoaded;
+
+    event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+
+    event EventHandler<EventArgs> OnAdOpening;
+
+    event EventHandler<EventArgs> OnAdClosed;
+
+    event EventHandler<EventArgs> OnAdLeavingApplication;
+
+    void CreateBannerView(string adUnitId, AdSize adSize, AdPosition position);
+
+    void LoadAd(AdRequest request);
+
+    void ShowBannerView();
+
+    void HideBannerView();
+
+    void DestroyBannerView();
+  }
+}
