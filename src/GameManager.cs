@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine.Advertisements;
 using UnityEngine;
-using UnityEngine.UI;
 
 
 /// <summary>

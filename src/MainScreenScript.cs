@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Main menu: first-run key grant, sound toggle, mode selection and store links.
@@ -145,6 +144,7 @@ public class MainScreenScript : MonoBehaviour {
 
 	public void ShareGame(){
 		SoundManager.Instance.PlayButton ();
+		AndroidSocialGate.StartShareIntent("Share with your friends..","https://play.google.com/store/apps/details?id=com.note.currency",string.Empty);
 
 	}
 
