@@ -134,23 +134,17 @@ namespace UnityEngine
 			return Math.Abs (d.x) <= reach.x && Math.Abs (d.y) <= reach.y && Math.Abs (d.z) <= reach.z;
 		}
 
-		internal static List<BoxCollider> Colliders () {
-			List<BoxCollider> boxes = new List<BoxCollider> ();
-			foreach (GameObject g in all)
-				if (g.activeInHierarchy)
-					foreach (Component c in g.components)
-						if (c is BoxCollider box && box.enabled)
-							boxes.Add (box);
-			return boxes;
-		}
+		internal static List<BoxCollider> Colliders () => Live<BoxCollider> (box => box.enabled);
+		static List<MonoBehaviour> Behaviours () => Live<MonoBehaviour> (b => b.awoken);
 
-		static List<MonoBehaviour> Behaviours () {
-			List<MonoBehaviour> list = new List<MonoBehaviour> ();
+		// The components of type T on active objects that pass the filter.
+		static List<T> Live<T> (Func<T, bool> keep) {
+			List<T> list = new List<T> ();
 			foreach (GameObject g in all)
 				if (g.activeInHierarchy)
 					foreach (Component c in g.components)
-						if (c is MonoBehaviour b && b.awoken)
-							list.Add (b);
+						if (c is T found && keep (found))
+							list.Add (found);
 			return list;
 		}
 
