@@ -118,7 +118,7 @@ public static class Scenes
 
 		game.KeyPopUp = Hidden ("KeyPopUp", null, -2);
 		game.KeyPopUp.AddComponent<KeyPopEnable> ().timerText = Text ("timerText", game.KeyPopUp, "", 9);
-		Button ("UseKeyButton", game.KeyPopUp, 0, 6, game.ContinuePlayGame, () => game.KeyPopUp.SetActive (false));
+		Button ("UseKeyButton", game.KeyPopUp, 0, 6, game.ContinuePlayGame);
 		Button ("WatchAdButton", game.KeyPopUp, 0, 3, game.showAdsButtonPressed);
 		Button ("SkipButton", game.KeyPopUp, 0, 0, game.DirectlyPopupGameover, () => game.KeyPopUp.SetActive (false));
 

@@ -139,12 +139,12 @@ public class GameManager : MonoBehaviour
 
 	public void ContinuePlayGame(){
 
-		CloneManager.Instance.isOver = false;
-
 		// Reads the stored key count, while GameManager's GameOver checks
 		// KeyManager.Instance.totKey; both must agree or the popup can offer a continue that does
 		// nothing here.
 		if (PlayerPrefs.GetInt ("Keys") > 0) {
+			CloneManager.Instance.isOver = false;
+			KeyPopUp.SetActive (false);
 			NE.SetActive (true);
 			NW.SetActive (true);
 			cloneParent.SetActive (true);
@@ -229,10 +229,11 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Runs whenever focus changes, gained or lost, and resumes play unless the round is over.
+	/// Resumes play when focus comes back, unless the round is over or the player paused with the
+	/// pause button.
 	/// </summary>
-	void OnApplicationFocus(){
-		if (!CloneManager.Instance.isOver) {
+	void OnApplicationFocus(bool hasFocus){
+		if (hasFocus && !CloneManager.Instance.isOver && !collider.activeSelf) {
 			GamePaused.SetActive (false);
 			SoundManager.Instance.bg_audioSource.Play ();
 			Time.timeScale = 1;
@@ -241,11 +242,10 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Runs on both pausing and resuming the app, and freezes play and shows the pause screen
-	/// unless the round is over.
+	/// Freezes play and shows the pause screen when the app is paused, unless the round is over.
 	/// </summary>
-	void OnApplicationPause(){
-		if (!CloneManager.Instance.isOver) {
+	void OnApplicationPause(bool pauseStatus){
+		if (pauseStatus && !CloneManager.Instance.isOver) {
 			GamePaused.SetActive (true);
 			NE.SetActive (true);
 			Time.timeScale = 0;
@@ -255,6 +255,7 @@ public class GameManager : MonoBehaviour
 
 	public void CallThisWithoutPause(){
 		GamePaused.SetActive (false);
+		collider.SetActive (false);
 		SoundManager.Instance.bg_audioSource.Play ();
 		Time.timeScale = 1;
 	}

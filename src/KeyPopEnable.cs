@@ -15,7 +15,7 @@ public class KeyPopEnable : MonoBehaviour {
 	}
 
 	IEnumerator StartTimeCounter(){
-		timerText.text = "00:0" + timeSetVal;
+		timerText.text = "00:" + timeSetVal.ToString ("00");
 		yield return new WaitForSeconds (0.2f);
 		for(int i= timeSetVal; i>=0;i--)
 		{

@@ -358,6 +358,11 @@ public class GameTests : IDisposable
 		Vector3 at = Find ("CloneParent").transform.GetChild (0).position;
 		Do ("wait 1");
 		Assert.Equal (at, Find ("CloneParent").transform.GetChild (0).position);
+		// Leaving the app and coming back keeps a pause made with the button.
+		Do ("pause", "resume");
+		Assert.Equal (0f, Time.timeScale);
+		Assert.True (Active ("GamePaused") && Active ("collider"));
+		Assert.False (SoundManager.Instance.bg_audioSource.isPlaying);
 		Do ("click PauseButton");
 		Assert.Equal (1f, Time.timeScale);
 		Assert.False (Active ("GamePaused") || Active ("collider"));
@@ -370,6 +375,9 @@ public class GameTests : IDisposable
 		Do ("pause", "click ResumeButton");
 		Assert.Equal (1f, Time.timeScale);
 		Assert.True (SoundManager.Instance.bg_audioSource.isPlaying);
+		Do ("click PauseButton", "click ResumeButton");
+		Assert.Equal (1f, Time.timeScale);
+		Assert.False (Active ("GamePaused") || Active ("collider"));
 	}
 
 	[Fact]
@@ -435,7 +443,9 @@ public class GameTests : IDisposable
 		Assert.True (Active ("KeyPopUp"));
 		Do ("click UseKeyButton");
 		Assert.Equal (0, PlayerPrefs.GetInt ("Keys"));
-		Assert.False (Active ("CloneParent") || Active ("KeyPopUp"));
+		Assert.False (Active ("CloneParent"));
+		// Without a key the popup stays, so the ad or Skip can still end the round.
+		Assert.True (Active ("KeyPopUp") && CloneManager.Instance.isOver);
 		Program.Boot ();
 		ToMainMode ();
 		typeof (Advertisement).GetField ("initialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, false);
