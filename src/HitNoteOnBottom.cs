@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-using UnityEngine;
 
 public class HitNoteOnBottom : MonoBehaviour
 {
@@ -39,7 +38,7 @@ public class HitNoteOnBottom : MonoBehaviour
 			}
 		}
 
-		Debug.Log (""+Application.loadedLevelName);
+		Debug.Log (Application.loadedLevelName);
 		// The other modes compare lower-cased scene names and count only their own note type.
 		if (Application.loadedLevelName.ToLower ().Equals ("scene50")) {
 			if (Col.transform.parent.name.Equals("50Note(Clone)"))

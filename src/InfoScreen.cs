@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
 using DG.Tweening;
-using UnityEngine;
 
 /// <summary>
 /// Tutorial screen that loops an animation: notes move to four targets, each showing a hand hint or

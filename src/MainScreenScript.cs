@@ -164,7 +164,7 @@ public class MainScreenScript : MonoBehaviour {
 		}
 		else{
 			SoundTextONOFF.text = "SOUND : OFF";
-			SoundButton.GetComponent<SpriteRenderer> ().sprite = SoundOff;;
+			SoundButton.GetComponent<SpriteRenderer> ().sprite = SoundOff;
 		}
 			
 	}

@@ -86,11 +86,11 @@ public class NoteCollection : MonoBehaviour
 		// Example: 2000 + 2000 + 2000 reaches 6000, which is over 5000, so the text pulses once.
 		// The 1000 excess is then dropped.
 		if (scoreBlinker > 5000) {
-			scoreBlinker = (0);
+			scoreBlinker = 0;
 			ScoreText.transform.DOPunchScale (Vector3.one * 0.1f, 4, 5, 1f);
 		}
 
-		Vector3 pos = (hitt.collider.transform.position);
+		Vector3 pos = hitt.collider.transform.position;
 		// Stopping first makes the burst restart at the tapped note.
 		particles.Stop ();
 		particles.transform.localPosition = pos;

@@ -83,11 +83,11 @@ public class NoteCollection100 : MonoBehaviour
 		// 50 notes total 5000, which is not over the limit, so the pulse fires on the 51st note at
 		// 5100.
 		if (scoreBlinker > 5000) {
-			scoreBlinker = (0);
+			scoreBlinker = 0;
 			ScoreText.transform.DOPunchScale (Vector3.one * 0.1f, 4, 5, 1f);
 		}
 
-		Vector3 pos = (hitt.collider.transform.position);
+		Vector3 pos = hitt.collider.transform.position;
 		// Stop before moving so the burst replays at the new position.
 		particles.Stop ();
 		particles.transform.localPosition = pos;

@@ -83,11 +83,11 @@ public class NoteCollection2000 : MonoBehaviour
 		// 2000, 4000, 6000: every third correct note passes 5000, pulses the text and resets the
 		// counter.
 		if (scoreBlinker > 5000) {
-			scoreBlinker = (0);
+			scoreBlinker = 0;
 			ScoreText.transform.DOPunchScale (Vector3.one * 0.1f, 4, 5, 1f);
 		}
 		
-		Vector3 pos = (hitt.collider.transform.position);
+		Vector3 pos = hitt.collider.transform.position;
 		// Stopped before repositioning so the burst starts fresh at the tapped note.
 		particles.Stop ();
 		particles.transform.localPosition = pos;

@@ -81,10 +81,10 @@ public class NoteCollection50 : MonoBehaviour
 		// 100 notes make exactly 5000, which is not enough, so the 101st note (5050) triggers the
 		// pulse.
 		if (scoreBlinker > 5000) {
-			scoreBlinker = (0);
+			scoreBlinker = 0;
 			ScoreText.transform.DOPunchScale (Vector3.one * 0.1f, 4, 5, 1f);
 		}
-		Vector3 pos = (hitt.collider.transform.position);
+		Vector3 pos = hitt.collider.transform.position;
 		// Stop before moving so the burst replays where the note was.
 		particles.Stop ();
 		particles.transform.localPosition = pos;

@@ -75,7 +75,7 @@ public class NoteCollectionInfoScreen : MonoBehaviour {
 		hitt.collider.transform.GetComponent<BoxCollider>().enabled=false;
 		hitt.collider.transform.GetComponent<MeshRenderer>().enabled=false;
 
-		Vector3 pos=(hitt.collider.transform.position );
+		Vector3 pos=hitt.collider.transform.position;
 		particles.Stop();
 		particles.transform.localPosition=pos;
 		particles.Play();
@@ -89,7 +89,7 @@ public class NoteCollectionInfoScreen : MonoBehaviour {
 	{
 		hitt.collider.transform.GetComponent<BoxCollider>().enabled=false;
 		hitt.collider.transform.GetComponent<MeshRenderer>().enabled=false;
-		Vector3 pos=(hitt.collider.transform.position );
+		Vector3 pos=hitt.collider.transform.position;
 		// Fixed depth of 20 for the marker, whatever the note's own z is.
 		pos.z=20f;
 		WrongAnim.transform.localPosition=pos;
