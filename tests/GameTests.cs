@@ -91,7 +91,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J01_MenuShowsKeysHighScoreAndSound () {
+	public void MenuShowsKeysHighScoreAndSound () {
 		Assert.Equal ("x3", Text ("totalKeyText"));
 		Assert.Equal ("3", Text ("keyText"));
 		Assert.Equal (" 0", Text ("HighScoreText"));
@@ -105,7 +105,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J02_SoundToggleIsKeptAcrossARestart () {
+	public void SoundToggleIsKeptAcrossARestart () {
 		Do ("click OptionButton", "click SoundButton");
 		Assert.Equal ("SOUND : OFF", Text ("SoundTextONOFF"));
 		Assert.Equal ("SoundOff", Get<SpriteRenderer> ("SoundButton").sprite.name);
@@ -121,7 +121,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J03_MenuPanelsOpenAndClose () {
+	public void MenuPanelsOpenAndClose () {
 		Do ("click ModeButton");
 		Assert.True (Active ("ModesObject") && !Active ("MainObject"));
 		Do ("click BackButton", "click OptionButton");
@@ -133,7 +133,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J04_StoreLinksAndShare () {
+	public void StoreLinksAndShare () {
 		Do ("click MoreAppButton", "click RateButton", "click ShareButton");
 		string said = output.ToString ();
 		Assert.Contains ("open url: https://play.google.com/store/apps/dev?id=", said);
@@ -142,7 +142,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J05_ExitButtonOrBackTwiceQuits () {
+	public void ExitButtonOrBackTwiceQuits () {
 		Do ("click ExitButton");
 		Assert.True (Engine.quit);
 		Program.Boot ();
@@ -153,7 +153,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J06_PlayGoesToTheTutorialFirstThenToTheMainMode () {
+	public void PlayGoesToTheTutorialFirstThenToTheMainMode () {
 		Do ("click PlayButton");
 		Assert.Equal ("infoScreen", Application.loadedLevelName);
 		Assert.DoesNotContain ("interstitial", output.ToString ());
@@ -163,7 +163,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J07_ModesLoadBehindAnInterstitial () {
+	public void ModesLoadBehindAnInterstitial () {
 		foreach (string mode in new[] { "50", "100", "2000" }) {
 			Program.Boot ();
 			output.GetStringBuilder ().Clear ();
@@ -174,7 +174,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J08_TutorialDemoLoops () {
+	public void TutorialDemoLoops () {
 		Do ("click PlayButton");
 		Assert.Equal ("yes", PlayerPrefs.GetString ("firstScreen"));
 		Do ("wait 4.1");
@@ -193,7 +193,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J09_PracticeScoresAndEndsOnTheThirdWrongTap () {
+	public void PracticeScoresAndEndsOnTheThirdWrongTap () {
 		Do ("click PlayButton", "click OkButton");
 		TextMesh score = Get<TextMesh> ("ScoreText");
 		Vector3 home = score.transform.localPosition;
@@ -214,7 +214,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J10_NotesFallBetweenTheAnchorsAndAreReused () {
+	public void NotesFallBetweenTheAnchorsAndAreReused () {
 		Do ("click PlayButton", "click OkButton", "wait 3");
 		Transform parent = Find ("CloneParent").transform;
 		Assert.True (parent.childCount >= 2);
@@ -236,7 +236,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J11_MainModeScoresGoodNotesAndEndsOnAnOldOne () {
+	public void MainModeScoresGoodNotesAndEndsOnAnOldOne () {
 		ToMainMode ();
 		TextMesh score = Get<TextMesh> ("scoreTextUI");
 		int total = 0, taps = 0;
@@ -263,7 +263,7 @@ public class GameTests : IDisposable
 	[InlineData ("Mode50Button", "50Note", 8f, 0.2f)]
 	[InlineData ("Mode100Button", "100Note", 10f, 0.3f)]
 	[InlineData ("Mode2000Button", "2000Note", 12f, 0.35f)]
-	public void J12_SingleNoteModesScoreOnlyTheirNote (string button, string scoring, float speed, float step) {
+	public void SingleNoteModesScoreOnlyTheirNote (string button, string scoring, float speed, float step) {
 		Do ("click ModeButton", "click " + button);
 		Assert.Equal (speed, NoteCloneMove.speeder);
 		GameObject note = TapNote (n => n == scoring);
@@ -275,7 +275,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J13_MissesCountDownAsTheSceneCountsThem () {
+	public void MissesCountDownAsTheSceneCountsThem () {
 		ToMainMode ();
 		TextMesh left = Get<TextMesh> ("NoteLeftCounter");
 		int misses = Misses (14 * 60, n => !Old (n));
@@ -291,7 +291,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J14_GameOverOffersTheContinuePopup () {
+	public void GameOverOffersTheContinuePopup () {
 		ToMainMode ();
 		Over ();
 		Assert.Contains ("interstitial ad shown", output.ToString ());
@@ -306,7 +306,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J15_ContinueWithAKey () {
+	public void ContinueWithAKey () {
 		ToMainMode ();
 		Do ("wait 40");
 		Assert.True (Active ("KeyPopUp"));
@@ -324,7 +324,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J16_ContinueAfterARewardedVideo () {
+	public void ContinueAfterARewardedVideo () {
 		ToMainMode ();
 		Over ();
 		Do ("click WatchAdButton");
@@ -335,7 +335,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J17_ResultPopupStoresABeatenHighScore () {
+	public void ResultPopupStoresABeatenHighScore () {
 		Store ("High", 1);
 		ToMainMode ();
 		string score = Value (TapNote (n => !Old (n))).ToString ();
@@ -349,7 +349,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J18_PauseAndResume () {
+	public void PauseAndResume () {
 		ToMainMode ();
 		Do ("wait 2", "click PauseButton");
 		Assert.Equal (0f, Time.timeScale);
@@ -381,7 +381,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J19_AfterTheRound () {
+	public void AfterTheRound () {
 		ToMainMode ();
 		Over ();
 		Do ("click SkipButton", "wait 0.8", "click ShareButton", "click RateButton");
@@ -400,7 +400,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J20_ButtonActsOnlyWhenReleasedOverIt () {
+	public void ButtonActsOnlyWhenReleasedOverIt () {
 		GameObject button = Find ("ModeButton");
 		Vector3 at = Camera.main.WorldToScreenPoint (button.transform.position);
 		Engine.Press (at);
@@ -415,7 +415,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J21_CornersArePinnedToTheScreen () {
+	public void CornersArePinnedToTheScreen () {
 		ToMainMode ();
 		Assert.Equal (new Vector3 (11.25f, 20, 20), Find ("NE").transform.position);
 		Assert.Equal (new Vector3 (-11.25f, 20, 20), Find ("NW").transform.position);
@@ -424,7 +424,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J22_SoundChannels () {
+	public void SoundChannels () {
 		AudioSource background = SoundManager.Instance.bg_audioSource;
 		Assert.True (background.isPlaying);
 		Assert.Equal ("Background", background.clip.name);
